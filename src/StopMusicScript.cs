@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class StopMusicScript : MonoBehaviour {
+
+	void OnEnable()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TideScript : MonoBehaviour {
+
+	public void SendTide()
+	{
+	}
+
+	public void FinishTide()
+	{
+	}
+}
