@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using Xunit;
+
+// The game keeps shared static state, as a player's process does: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	// Launches the game through the example, with an empty data folder of its own, and gives it
+	// the commands a player gives; each call returns what the game printed.
+	public sealed class Game : IDisposable
+	{
+		readonly StringWriter output = new StringWriter();
+		readonly TextWriter console = Console.Out;
+		readonly string data = Directory.CreateTempSubdirectory().FullName;
+
+		public Game(params string[] args)
+		{
+			Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", data);
+			Console.SetOut(output);
+			Launched = Launch(args);
+		}
+
+		public string Launched { get; private set; }
+
+		public string Data
+		{
+			get { return data; }
+		}
+
+		public string Launch(params string[] args)
+		{
+			return Capture(() => Program.Launch(args));
+		}
+
+		public string Relaunch(params string[] args)
+		{
+			Program.Quit();
+			return Launched = Launch(args);
+		}
+
+		public string Do(params string[] commands)
+		{
+			return Capture(() => Array.ForEach(commands, Program.Command));
+		}
+
+		// The text shown under a name on the last screen printed.
+		public static string Shown(string printed, string name)
+		{
+			string screen = printed.Substring(printed.LastIndexOf("--- "));
+			return screen.Split('\n').Where(l => l.StartsWith(name + ": ")).Select(l => l.Substring(name.Length + 2)).FirstOrDefault();
+		}
+
+		string Capture(Action action)
+		{
+			output.GetStringBuilder().Clear();
+			action();
+			return output.ToString();
+		}
+
+		public void Dispose()
+		{
+			Console.SetOut(console);
+			Directory.Delete(data, true);
+		}
+	}
+}
