@@ -84,6 +84,140 @@ namespace Example
 
 		static void PlayScene()
 		{
+			GameObject camera = Make("Camera");
+			SilhouetteScript weather = camera.AddComponent<SilhouetteScript>();
+			camera.AddComponent<Camera>();
+			weather.Backgrounds = new[] { "Bright", "Dusky", "Rainy", "Sunny" }.Select(n => Picture(n + "Backdrop", null, 0, 0, 1080, 1920, n)).ToArray();
+			GameObject clouds = Picture("Clouds", null, 0, 700, 300, 120, "Clouds");
+			CloudScript cloud = clouds.AddComponent<CloudScript>();
+			cloud.Direction = 1;
+			cloud.InitSpeed = 40;
+			weather.clouds = new[] { clouds.GetComponent<Image>() };
+			weather.rain = Picture("Rain", null, 0, 0, 1080, 1920, "Rain");
+
+			// The water line is the WaterBlock's centre; the waves loop leftwards, wave "4" leading.
+			GameObject water = Make("Water", null, 0, -300);
+			GameObject[] waves = Enumerable.Range(1, 4).Select(i => Picture("Wave" + i, water, 927 - 618 * (i - 1), 40, 618, 80, "Wave")).ToArray();
+			foreach (GameObject wave in waves)
+			{
+				wave.tag = wave.name.Substring(4);
+				wave.AddComponent<WaveScript>().waterBlocks = waves;
+			}
+			GameObject waterBlock = Make("WaterBlock", water, 0, 0, 1080, 200);
+			waterBlock.tag = "Water";
+			waterBlock.AddComponent<BoxCollider2D>().isTrigger = true;
+			Sound(waterBlock, "Splash", 0.6f);
+
+			// The touch handler moves the steps before the player checks the water in each frame.
+			TouchHandlerScript touch = Make("TouchHandler").AddComponent<TouchHandlerScript>();
+			GameObject ladder = Make("Ladder");
+			GameObject[] steps = Enumerable.Range(1, 6).Select(i => Picture("Step" + i, ladder, 0, 500 - 150 * (i - 1), 300, 30, "Step")).ToArray();
+			foreach (GameObject step in steps)
+			{
+				step.tag = step.name.Substring(4);
+				step.AddComponent<BoxCollider2D>();
+				Sound(step, "Step", 0.2f);
+				step.AddComponent<StepScript>().steps = steps;
+			}
+			GameObject player = Picture("Player", steps[4], 0, 65, 100, 100, characters[0] + "Avatar");
+			Rigidbody2D body = player.AddComponent<Rigidbody2D>();
+			body.isKinematic = true;
+			player.AddComponent<BoxCollider2D>();
+			player.AddComponent<Animator>();
+			Sound(player, characters[0] + "Jump", 0.3f);
+			PlayerScript playerScript = player.AddComponent<PlayerScript>();
+			playerScript.StepColliders = steps.Select(s => s.GetComponent<Collider2D>()).ToArray();
+			playerScript.AllCharAvatars = characters.Select(n => new Sprite { name = n + "Avatar" }).ToArray();
+			playerScript.AllCharAudios = characters.Select(n => new AudioClip { name = n + "Jump", length = 0.3f }).ToArray();
+			playerScript.WaterBlock = waterBlock.transform;
+			touch.childList = steps.Select(s => s.transform).ToArray();
+			touch.player = body;
+			touch.ladder = ladder.transform;
+			Make("StepManager").AddComponent<StepManagerScript>().steps = touch.childList;
+			GameObject sky = Make("Sky", null, 0, 1100, 1080, 100);
+			sky.tag = "Sky";
+			sky.AddComponent<BoxCollider2D>().isTrigger = true;
+
+			GameObject manager = Make("PlayManager");
+			PlayManagerScript play = manager.AddComponent<PlayManagerScript>();
+			Sound(manager, "Punch", 0.3f);
+			play.sfxMgr = Sound(manager, "GameOver", 1f);
+			play.displayScore = Label("Score", manager, 0, 850);
+			play.displayLevel = Label("Level", manager, 0, 300);
+			play.displayLevel.gameObject.AddComponent<LevelDisplayScript>();
+			play.displayLevel.gameObject.SetActive(false);
+			GameObject bar = Make("HealthBar", manager, -400, 900);
+			bar.AddComponent<Image>().color = new Color(0.6f, 0, 0);
+			play.bar = (RectTransform)bar.transform;
+			play.EagleParent = Make("EagleParent", manager).AddComponent<EagleScript>();
+			GameObject eagle = Picture("Eagle", play.EagleParent.gameObject, 0, 0, 150, 100, "Eagle");
+			Sound(eagle, "EagleCry", 1f);
+			eagle.AddComponent<EagleAudio>();
+			Events(eagle, "PlayEagleSound", 0.5f, false);
+			Events(eagle, "EagleDeactivation", 3f, false);
+			eagle.SetActive(false);
+			play.EagleParent.Eagle = eagle;
+			play.NewCharAnim = Picture("NewChar", manager, 300, 850, 100, 100, "NewChar").AddComponent<Animator>();
+			play.NewCharAnim.enabled = false;
+			play.Water = water.transform;
+			play.ladder = ladder;
+
+			GameObject shark = Picture("Shark", null, 400, -300, 120, 60, "Shark");
+			shark.AddComponent<Rigidbody2D>().isKinematic = true;
+			shark.AddComponent<BoxCollider2D>().isTrigger = true;
+			Events(shark, "JumpShark", 5f, true);
+			shark.AddComponent<SharkScript>().splash = SplashPicture("SharkSplash");
+			playerScript.Splash = SplashPicture("Splash");
+			playerScript.BoomPanel = Picture("BoomPanel", null, 0, 0, 1080, 1920, null);
+			playerScript.BoomPanel.AddComponent<BoomPanelScript>().boom = playerScript.BoomPanel.GetComponent<Image>();
+			playerScript.BoomPanel.SetActive(false);
+
+			FadeOutScript fade = null;
+			ShareAndRateManagerScript share = null;
+			play.GameOverPanel = Make("GameOver");
+			play.gameOverDisplayScore = Label("GameOverScore", play.GameOverPanel, 0, 300);
+			play.gameOverHighScore = Label("GameOverBest", play.GameOverPanel, 0, 200);
+			Button("Restart", play.GameOverPanel, 0, 0, play.RestartPlay);
+			Button("Menu", play.GameOverPanel, 0, -150, () => fade.MenuButtonPushed(1));
+			Button("Leaderboard", play.GameOverPanel, -300, -300, play.ShowLeaderboard);
+			Button("Rate", play.GameOverPanel, 0, -300, () => share.RatePressed());
+			Button("Share", play.GameOverPanel, 300, -300, () => share.shareImage());
+			play.GameOverPanel.SetActive(false);
+
+			play.ContinuePanel = Make("Continue");
+			ContinueScript continuing = play.ContinuePanel.AddComponent<ContinueScript>();
+			continuing.ContBar = (RectTransform)Picture("ContinueBar", play.ContinuePanel, 0, 100, 400, 40, null).transform;
+			continuing.NoNet = Label("NoNet", play.ContinuePanel, 0, -100, "No internet connection");
+			Button("ContinueAd", play.ContinuePanel, 0, -250, continuing.ShowAdForContinue);
+			play.ContinuePanel.SetActive(false);
+
+			play.RatingPanel = Make("Rating");
+			RatingManager rating = play.RatingPanel.AddComponent<RatingManager>();
+			rating.tField = Label("RatingText", play.RatingPanel, 0, 300, "Do you like the game?");
+			Action[] stars = { rating.OneStar, rating.TwoStar, rating.ThreeStar, rating.FourStar, rating.FiveStar };
+			rating.buttons = stars.Select((star, i) => Button("Star" + (i + 1), play.RatingPanel, 150 * i - 300, 0, star).gameObject)
+				.Append(Button("RatingClose", play.RatingPanel, 0, -300, () => play.RatingPanel.SetActive(false)).gameObject).ToArray();
+			play.RatingPanel.SetActive(false);
+
+			play.SharingPanel = Make("Sharing");
+			SharingManager sharing = play.SharingPanel.AddComponent<SharingManager>();
+			Button("ShareScore", play.SharingPanel, 0, 0, () => { sharing.SharePressed(); share.shareImage(); });
+			Button("SharingClose", play.SharingPanel, 0, -300, () => play.SharingPanel.SetActive(false));
+			play.SharingPanel.SetActive(false);
+
+			share = Make("ShareAndRate").AddComponent<ShareAndRateManagerScript>();
+			FadeIn();
+			play.FOPanel = fade = FadeOut(null);
+		}
+
+		// A splash that hides itself when its animation ends.
+		static GameObject SplashPicture(string name)
+		{
+			GameObject splash = Picture(name, null, 0, -250, 200, 100, "Splash");
+			splash.AddComponent<SplashScript>();
+			Events(splash, "DeactivateAfterSplash", 0.5f, false);
+			splash.SetActive(false);
+			return splash;
 		}
 
 		static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, float width = 0, float height = 0)
@@ -93,6 +227,13 @@ namespace Example
 				go.transform.SetParent(parent.transform);
 			go.transform.localPosition = new Vector3(x, y);
 			((RectTransform)go.transform).sizeDelta = new Vector2(width, height);
+			return go;
+		}
+
+		static GameObject Picture(string name, GameObject parent, float x, float y, float width, float height, string sprite)
+		{
+			GameObject go = Make(name, parent, x, y, width, height);
+			go.AddComponent<Image>().sprite = sprite == null ? null : new Sprite { name = sprite };
 			return go;
 		}
 

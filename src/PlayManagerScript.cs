@@ -126,6 +126,10 @@ public class PlayManagerScript : MonoBehaviour {
 			Level++;
 			SetWaterHeight();
 			audioMgr.LevelAudioPlayer(Level, () => { ShowLevel(); });
+			if (ObstacleActive == false)
+			{
+				ObstacleActive = EagleParent.SendEagle();
+			}
 		}
 	}
 

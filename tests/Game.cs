@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Example;
+using UnityEngine;
 using Xunit;
 
 // The game keeps shared static state, as a player's process does: one test at a time.
@@ -52,6 +53,30 @@ namespace Tests
 		{
 			string screen = printed.Substring(printed.LastIndexOf("--- "));
 			return screen.Split('\n').Where(l => l.StartsWith(name + ": ")).Select(l => l.Substring(name.Length + 2)).FirstOrDefault();
+		}
+
+		// Goes from the menu to the play scene, the tutorial having been seen once.
+		public string Play()
+		{
+			PlayerPrefs.SetInt("FIRST_GAME", 1);
+			return Do("press Play", "wait 1");
+		}
+
+		// A hard swipe that takes the player's step under the water, and the game over after it.
+		public string Drown()
+		{
+			return Do("swipe 300 1500 1000", "wait 1");
+		}
+
+		// What look prints for the first active object of that name.
+		public string Look(string name)
+		{
+			return Do("look").Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(name + " "));
+		}
+
+		public static T Find<T>() where T : UnityEngine.Object
+		{
+			return UnityEngine.Object.FindObjectOfType<T>();
 		}
 
 		string Capture(Action action)
