@@ -74,6 +74,12 @@ namespace Tests
 			return Do("look").Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(name + " "));
 		}
 
+		// The first active object of that name.
+		public static GameObject Get(string name)
+		{
+			return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		}
+
 		public static T Find<T>() where T : UnityEngine.Object
 		{
 			return UnityEngine.Object.FindObjectOfType<T>();
