@@ -63,7 +63,7 @@ namespace Example
 			room.SelectButton = Button("Select", null, 0, -150, room.SelectClikced);
 			Label("SelectLabel", room.SelectButton.gameObject, 0, 0);
 			room.FBLikeButton = Button("Like", null, 0, -150, () => room.OpenFacebookHyperlink(1));
-			fade = FadeOut(Sound(Make("Click"), "Click", 0.3f));
+			fade = FadeOut(true);
 		}
 
 		static void TutorialScene()
@@ -79,7 +79,7 @@ namespace Example
 			FadeOutScript fade = null;
 			Button("Play", null, 0, -600, () => fade.PlayButtonPushed());
 			Button("Menu", null, 0, -750, () => fade.MenuButtonPushed());
-			fade = FadeOut(null);
+			fade = FadeOut(false);
 		}
 
 		static void PlayScene()
@@ -207,7 +207,7 @@ namespace Example
 
 			share = Make("ShareAndRate").AddComponent<ShareAndRateManagerScript>();
 			FadeIn();
-			play.FOPanel = fade = FadeOut(null);
+			play.FOPanel = fade = FadeOut(false);
 		}
 
 		// A splash that hides itself when its animation ends.
@@ -275,12 +275,13 @@ namespace Example
 			go.AddComponent<FadeInScript>();
 		}
 
-		static FadeOutScript FadeOut(AudioSource sfx)
+		static FadeOutScript FadeOut(bool click)
 		{
 			GameObject go = Make("FadeOut", null, 0, 0, 1080, 1920);
 			go.AddComponent<Image>().color = new Color(0, 0, 0, 0);
 			FadeOutScript fade = go.AddComponent<FadeOutScript>();
-			fade.sfx = sfx;
+			if (click)
+				fade.sfx = Sound(go, "Click", 0.3f);
 			go.SetActive(false);
 			return fade;
 		}

@@ -22,6 +22,7 @@ namespace Tests
 		{
 			Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", data);
 			Console.SetOut(output);
+			Engine.network = true;
 			Launched = Launch(args);
 		}
 

@@ -99,8 +99,7 @@ namespace Tests
 			using var game = new Game();
 			game.Do("press Play", "wait 0.2");
 			// Darkened to 0.85 and held while the click plays.
-			Assert.Contains("image #000000D9", game.Look("FadeOut"));
-			Assert.Contains("playing Click", game.Look("Click"));
+			Assert.Contains("image #000000D9 playing Click", game.Look("FadeOut"));
 			Assert.Contains("--- 03_TutorialScene", game.Do("wait 0.2"));
 			Assert.NotNull(game.Look("FadeIn"));
 			game.Do("wait 0.3");

@@ -41,7 +41,6 @@ namespace UnityEngine
 			Physics2D.contacts.Clear();
 			frame = 0;
 			sceneIndex = nextScene = -1;
-			network = true;
 		}
 
 		// One frame: FixedUpdate, a physics step, Update, coroutines, then the end of the frame.
