@@ -78,10 +78,9 @@ namespace GooglePlayGames
 		{
 		}
 
-		public static PlayGamesPlatform Activate()
+		public static void Activate()
 		{
 			Social.active = true;
-			return Instance;
 		}
 
 		public void ShowLeaderboardUI(string leaderboardId)

@@ -104,9 +104,9 @@ namespace UnityEngine
 
 	public class AndroidJavaObject
 	{
-		public readonly string className;
-		public readonly object[] args;
-		public readonly List<(string method, object[] args)> calls = new List<(string, object[])>();
+		readonly string className;
+		readonly object[] args;
+		readonly List<(string method, object[] args)> calls = new List<(string, object[])>();
 
 		public AndroidJavaObject(string className, params object[] args)
 		{

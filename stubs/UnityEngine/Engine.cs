@@ -225,7 +225,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 1080, height = 1920;
+		public static int width = 1080;
 	}
 
 	public class WaitForSeconds
