@@ -69,6 +69,12 @@ namespace Tests
 			return Do("swipe 300 1500 1000", "wait 1");
 		}
 
+		// The command, each time followed by look, so that what shows only for a while is caught.
+		public string Watch(string command, int times)
+		{
+			return Do(Enumerable.Repeat(new[] { command, "look" }, times).SelectMany(c => c).ToArray());
+		}
+
 		// What look prints for the first active object of that name.
 		public string Look(string name)
 		{

@@ -118,7 +118,7 @@ namespace Tests
 			using var game = new Game();
 			string printed = game.Do("press Hand", "press Tutorial", "wait 1");
 			Assert.Equal("LEFT HAND TAP", Game.Shown(printed, "Hand"));
-			printed = game.Do(Enumerable.Repeat(new[] { "wait 0.1", "look" }, 20).SelectMany(c => c).ToArray());
+			printed = game.Watch("wait 0.1", 20);
 			Assert.Contains("playing Jump", printed);
 			Assert.Contains("playing Tick", printed);
 		}

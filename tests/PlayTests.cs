@@ -95,11 +95,11 @@ namespace Tests
 		{
 			using var game = new Game();
 			game.Play();
-			string printed = game.Do(Enumerable.Repeat(new[] { "tap 800 900", "look" }, 12).SelectMany(c => c).ToArray());
+			string printed = game.Watch("tap 800 900", 12);
 			Assert.Contains("\nBoomPanel (", printed);
 			Assert.Contains("PlayManager (0, 0) playing Punch", printed);
 			Assert.True(Game.Get("Player").transform.localPosition.x < 0);
-			printed = game.Do(Enumerable.Repeat(new[] { "wait 0.1", "look" }, 10).SelectMany(c => c).ToArray());
+			printed = game.Watch("wait 0.1", 10);
 			Assert.Contains("\nSplash (", printed);
 			Assert.Null(Game.Get("Splash"));
 			Assert.Null(Game.Get("Player"));
@@ -135,7 +135,7 @@ namespace Tests
 			Assert.Contains("playing Track0", game.Look("AudioManager"));
 			Assert.DoesNotContain("(loop)", game.Look("AudioManager"));
 
-			string printed = game.Do(Enumerable.Repeat(new[] { "wait 0.25", "look" }, 20).SelectMany(c => c).ToArray());
+			string printed = game.Watch("wait 0.25", 20);
 			Assert.Contains("playing EagleCry", printed);
 			Assert.Contains("Level: Level 2", printed);
 			Assert.Contains("AudioManager (0, 0) playing Track1 (loop)", printed);
@@ -199,7 +199,7 @@ namespace Tests
 			Assert.Equal(-1, clouds.Direction);
 			Assert.True(clouds.transform.localPosition.x < 690);
 
-			string printed = game.Do(Enumerable.Repeat(new[] { "wait 0.25", "look" }, 24).SelectMany(c => c).ToArray());
+			string printed = game.Watch("wait 0.25", 24);
 			Assert.Contains("\nSharkSplash (", printed);
 			Assert.Equal("1", Game.Get("Wave4").tag);
 			Assert.Equal(new[] { "2", "3", "4", "1" }, Enumerable.Range(1, 4).Select(i => Game.Get("Wave" + i).tag));
