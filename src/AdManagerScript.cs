@@ -30,7 +30,10 @@ public class AdManagerScript : MonoBehaviour
 			DontDestroyOnLoad(gameObject);
 		}
 		else
+		{
 			Destroy(gameObject);
+			return;
+		}
 
 		interstitial = new InterstitialAd(adUnitIdInterstitial);
 
@@ -61,6 +64,9 @@ public class AdManagerScript : MonoBehaviour
 		if (interstitial.IsLoaded())
 		{
 			interstitial.Show();
+			// An interstitial shows once, so a new one is loaded for the next call.
+			interstitial = new InterstitialAd(AMInstance.adUnitIdInterstitial);
+			AMInstance.RequestInterstitial();
 		}
 	} 
 

@@ -210,12 +210,14 @@ public class CharShowroomScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After a like click, pausing the app means it left for Facebook. That unlocks 6 and sets
-	/// leftApp so the browser fallback is skipped. On resume, the display refreshes so Select
+	/// Pausing the app means it left for the page, so leftApp is set and the browser fallback is
+	/// skipped. After a like click, that also unlocks 6. On resume, the display refreshes so Select
 	/// replaces the like button.
 	/// </summary>
 	void OnApplicationPause(bool b)
 	{
+		if(b)
+			leftApp = true;
 		if(likeButtonClicked)
 		{
 			if(b && !DataManager.GetCharacterUnlockedState(6))
@@ -233,6 +235,7 @@ public class CharShowroomScript : MonoBehaviour
 	//tries to open in app but if not, opens in browser
 	IEnumerator OpenFacebookPage()
 	{
+		leftApp = false;
 		Application.OpenURL("fb://page/YOUR_FACEBOOK_PAGE_ID");
 		yield return new WaitForSeconds(1);
 

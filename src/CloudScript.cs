@@ -16,7 +16,7 @@ public class CloudScript : MonoBehaviour
 
 		// SpeedFactor is static and shared by all clouds. AudioManagerScript raises it as levels
 		// rise. The x position may pass ±700 slightly before flipping.
-		if(transform.localPosition.x <= -700f || transform.localPosition.x >= 700f)			//turn around at the screen edges
+		if((transform.localPosition.x <= -700f && Direction < 0f) || (transform.localPosition.x >= 700f && Direction > 0f))			//turn around at the screen edges
 		{
 			Direction *= -1f;
 		}

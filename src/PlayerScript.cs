@@ -62,7 +62,7 @@ public class PlayerScript : MonoBehaviour
 		touchHandler.enabled = true;
 		myRB.isKinematic = true;
 		myRB.constraints = RigidbodyConstraints2D.FreezeRotation;
-		myRB.constraints = RigidbodyConstraints2D.FreezePositionX;
+		myRB.constraints |= RigidbodyConstraints2D.FreezePositionX;
 		anim.ResetTrigger ("ResetChar");
 	}
 

@@ -66,7 +66,7 @@ public class ShareAndRateManagerScript : MonoBehaviour
 
 			intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), shareText + gameLink);
 			intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), subject);
-			intentObject.Call<AndroidJavaObject> ("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject> ("setType", "image/png");
 
 			//Setting parent context for launching intent
 			AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
@@ -77,6 +77,7 @@ public class ShareAndRateManagerScript : MonoBehaviour
 			//launch
 			currentActivity.Call ("startActivity", intentObject);
 		}
+		Destroy (screenTexture);
 		isProcessing = false;
 	}
 }

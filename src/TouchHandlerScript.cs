@@ -82,6 +82,7 @@ public class TouchHandlerScript : MonoBehaviour
 							// A finger held still ends the swipe; moving it again does not scroll
 							// until a new touch begins.
 							swipeInitialised = false;
+							lastFramePosition = 0f;
 							break;
 
 						case TouchPhase.Moved:
@@ -198,6 +199,7 @@ public class TouchHandlerScript : MonoBehaviour
 
 						case TouchPhase.Stationary:
 							swipeInitialised = false;
+							lastFramePosition = 0f;
 							break;
 
 						case TouchPhase.Moved:

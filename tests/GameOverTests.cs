@@ -194,6 +194,14 @@ namespace Tests
 			printed = game.Drown();
 			Assert.Null(Game.Get("Sharing"));
 			Assert.Contains(printed.Split('\n'), l => l == "[ads] video shown" || l == "[admob] interstitial shown");
+			// Later ones show an ad each time too: a shown interstitial is loaded again.
+			for (int i = 0; i < 8; i++)
+			{
+				game.Do("press Restart", "wait 1");
+				PlayerPrefs.SetInt("GAMES_SINCE_INTER", 10);
+				Manager.Score = 41;
+				Assert.Contains(game.Drown().Split('\n'), l => l == "[ads] video shown" || l == "[admob] interstitial shown");
+			}
 
 			game.Relaunch();
 			Splash.NewGameOpened = true;
@@ -238,7 +246,7 @@ namespace Tests
 			string file = Assert.Single(Directory.GetFiles(game.Data, "*.png"));
 			Assert.Equal(File.ReadAllBytes(Path.Combine("Resources", "SharePic.bytes")), File.ReadAllBytes(file));
 			string sent = Assert.Single(printed.Split('\n'), l => l.StartsWith("[share] "));
-			Assert.StartsWith("[share] ACTION_SEND image/jpeg EXTRA_STREAM=file://" + game.Data, sent);
+			Assert.StartsWith("[share] ACTION_SEND image/png EXTRA_STREAM=file://" + game.Data, sent);
 			Assert.Contains("record of 42", sent);
 
 			Manager.ShowSharingPanel();

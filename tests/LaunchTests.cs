@@ -19,6 +19,9 @@ namespace Tests
 			Assert.Equal("Best: 0", Game.Shown(printed, "BestScore"));
 			Assert.Equal("Total: 0", Game.Shown(printed, "TotalScore"));
 			Assert.Contains("AudioManager (0, 0) playing Track0 (loop)", game.Do("look"));
+			// The ad manager kept from the first menu serves the later ones: no second banner.
+			game.Do("press Tutorial", "wait 1");
+			Assert.DoesNotContain("[admob]", game.Do("press Menu", "wait 1"));
 		}
 
 		[Fact]
