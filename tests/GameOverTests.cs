@@ -193,14 +193,15 @@ namespace Tests
 			Manager.Score = 101;
 			printed = game.Drown();
 			Assert.Null(Game.Get("Sharing"));
-			Assert.Contains(printed.Split('\n'), l => l == "[ads] video shown" || l == "[admob] interstitial shown");
+			System.Predicate<string> anAd = l => l == "[ads] video shown" || l == "[admob] interstitial shown";
+			Assert.Contains(printed.Split('\n'), anAd);
 			// Later ones show an ad each time too: a shown interstitial is loaded again.
 			for (int i = 0; i < 8; i++)
 			{
 				game.Do("press Restart", "wait 1");
 				PlayerPrefs.SetInt("GAMES_SINCE_INTER", 10);
 				Manager.Score = 41;
-				Assert.Contains(game.Drown().Split('\n'), l => l == "[ads] video shown" || l == "[admob] interstitial shown");
+				Assert.Contains(game.Drown().Split('\n'), anAd);
 			}
 
 			game.Relaunch();
